@@ -90,6 +90,7 @@ public class SDKManager : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
+            Quit_Unity();
         }
     }
     /// <summary>

@@ -313,6 +313,7 @@ public class VehicleSelection : MonoBehaviour
         if (selectedVehicle == 3 && PlayerPrefs.GetInt("Vehicle4") == 0)
         {
             lockedImage.SetActive(true);
+            lockedImage.transform.GetChild(0).transform.GetComponent<TextMesh>().text = Vehicle4Price.ToString();
             isLocked = true;
         }
     }
