@@ -9,10 +9,10 @@ using UnityEngine;
 /// </summary>
 public static class Program
 {
-    // A tap runs 1.5 s of game time at timeScale 1, in frames coarse enough that a script's
+    // A tap runs 1.75 s of game time at timeScale 1, in frames coarse enough that a script's
     // per-frame log stays short.
     const float FrameTime = 0.25f;
-    const int TapFrames = 6;
+    const int TapFrames = 7;
 
     public static void Main(string[] args)
     {

@@ -28,7 +28,7 @@ public class PauseMenuScript : MonoBehaviour
 
     private void OnApplicationFocus(bool focusStatus)
     {
-        if (Application.platform == RuntimePlatform.Android)
+        if (focusStatus && Application.platform == RuntimePlatform.Android)
         {
             AdMediator.showInterstitial();
         }

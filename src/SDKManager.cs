@@ -228,6 +228,8 @@ public class SDKManager : MonoBehaviour
     public void onAdClose(object obj)
     {
         print("WD_LOG--onAdClose--obj:" + obj);
+        // The reward ad's end ends its FreeCoin tap, so a later click on another ad grants nothing.
+        PlayerPrefs.SetInt("freecoin", 0);
     }
 
     public void onAdShow(object obj)

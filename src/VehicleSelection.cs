@@ -127,7 +127,6 @@ public class VehicleSelection : MonoBehaviour
                 PlayerPrefs.SetInt("Vehicle", selectedVehicle + 1);
                 audio.PlayOneShot(selectbuttonaudio);
                 StartCoroutine("pause123");
-                Application.LoadLevel("Vehicle Selection 1");
             }
             // The ad request runs whether or not the vehicle is locked.
             SDKManager.GetInstance().AdShowRequest_Unity(7, 1001);
@@ -334,6 +333,7 @@ public class VehicleSelection : MonoBehaviour
     IEnumerator pause123()
     {
         yield return new WaitForSeconds(1.5f);
+        Application.LoadLevel("Vehicle Selection 1");
         StopCoroutine("pause123");
     }
 }

@@ -114,9 +114,13 @@ public class PauseMenuTests
     }
 
     [Fact]
-    public void FocusOnAndroidShowsAnInterstitial()
+    public void RegainedFocusOnAndroidShowsAnInterstitialAndLostFocusNone()
     {
         Assert.Contains("AdMediator: interstitial shown", Game.Run("run", "focus"));
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        Player.Focus(false);
+        Assert.DoesNotContain("AdMediator", output.ToString());
     }
 }
 
@@ -202,6 +206,9 @@ public class VehicleSelectionTests
         string output = Game.Run("vehicles", "pref TotalEarning 1200", "tap freecoin", "send onAdClick x", "send onAdClick x");
         Assert.Contains("activity.UShowReward(3001)", output);
         Assert.Equal(1700, PlayerPrefs.GetInt("TotalEarning"));
+        // Once the reward ad has closed, a click on another ad grants nothing.
+        Game.Run("vehicles", "pref TotalEarning 1200", "tap freecoin", "send onAdClose x", "send onAdClick x");
+        Assert.Equal(1200, PlayerPrefs.GetInt("TotalEarning"));
     }
 
     [Fact]
