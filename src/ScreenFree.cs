@@ -8,7 +8,7 @@ public class ScreenFree : MonoBehaviour
 	void Start()
 	{
          
-        W();
+        FitScreenWidth();
         Debug.LogError(Screen.width);
 	}
 	
@@ -18,7 +18,7 @@ public class ScreenFree : MonoBehaviour
 	    
 	}
 
-      public void W()
+      public void FitScreenWidth()
     {
         // Only widths in (1980, 2340] are stretched, and only on x, by 1.5. A width of 2340 is
         // stretched; 1980 is not.
