@@ -126,7 +126,7 @@ public class VehicleSelection : MonoBehaviour
                 // "Vehicle" is 1-based: index 0 is stored as 1.
                 PlayerPrefs.SetInt("Vehicle", selectedVehicle + 1);
                 audio.PlayOneShot(selectbuttonaudio);
-                StartCoroutine("pause123");
+                StartCoroutine("loadAfterSelectSound");
             }
             // The ad request runs whether or not the vehicle is locked.
             SDKManager.GetInstance().AdShowRequest_Unity(7, 1001);
@@ -330,10 +330,10 @@ public class VehicleSelection : MonoBehaviour
         mlist[n].gameObject.SetActive(true);
     }
 
-    IEnumerator pause123()
+    IEnumerator loadAfterSelectSound()
     {
         yield return new WaitForSeconds(1.5f);
         Application.LoadLevel("Vehicle Selection 1");
-        StopCoroutine("pause123");
+        StopCoroutine("loadAfterSelectSound");
     }
 }
